@@ -9,6 +9,10 @@ using Microsoft.VisualBasic;
 
 namespace Fenvato.SpeedList
 {
+    public enum ActionType
+    {
+    }
+
     public class Action
     {
         private bool isEmpty = true;

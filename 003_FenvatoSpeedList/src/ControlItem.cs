@@ -2,6 +2,12 @@ using System.Windows.Forms;
 
 namespace Fenvato.SpeedList
 {
+    public enum ControlType
+    {
+        Combo,
+        Edit
+    }
+
     public class ControlItem
     {
         public string Label { get; set; }

@@ -9,6 +9,14 @@ using System.Windows.Forms;
 
 namespace Fenvato.SpeedList
 {
+    public enum TokenType
+    {
+        Unknown,
+        Text,
+        Command,
+        Bypass
+    }
+
     /// <summary>
     /// Splits a shortcut script into text, command (&lt;...&gt;) and bypass ([...]) tokens and
     /// builds an Action for each one.
@@ -18,13 +26,12 @@ namespace Fenvato.SpeedList
         private Hashtable parserTokens = new Hashtable();
         List<SmartKey> actions = new List<SmartKey>();
         /// <summary>
-        /// The file is read only when the table already holds entries, so a table that starts empty
-        /// is never filled here. Every reload clears it, and each token name from the file is added
-        /// once with an empty value.
+        /// Fills the table from the file. Every reload clears it, and each token name from the file
+        /// is added once with an empty value.
         /// </summary>
         public void LoadTokens()
         {
-            if (parserTokens != null && parserTokens.Count > 0)
+            if (parserTokens != null)
             {
                 string path = System.IO.Directory.GetCurrentDirectory() + "\\xml\\Tokens.xml";
                 XmlDocument document = new XmlDocument();

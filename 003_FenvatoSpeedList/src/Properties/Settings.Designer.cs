@@ -1,4 +1,4 @@
-namespace Fenvato.Speedlist.Properties {
+namespace Fenvato.SpeedList.Properties {
     
     
     [global::System.Runtime.CompilerServices.CompilerGeneratedAttribute()]
@@ -166,6 +166,21 @@ namespace Fenvato.Speedlist.Properties {
             set
             {
                 this["officeColour"] = value;
+            }
+        }
+
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("True")]
+        public bool EmbedInDesktop
+        {
+            get
+            {
+                return ((bool)(this["EmbedInDesktop"]));
+            }
+            set
+            {
+                this["EmbedInDesktop"] = value;
             }
         }
 
