@@ -88,8 +88,8 @@ namespace Fenvato.SpeedList
                     ret = temp;
                     string type1 = FindType(temp);
                     // A record stored without a comma is rewritten as its detected type followed
-                    // by an empty value, while the old text is still returned this one time.
-                    namedVars[varName] = type1 + "," + type;
+                    // by its value, which is returned as well.
+                    namedVars[varName] = type1 + "," + temp;
                 }
                 else
                 {
