@@ -14,6 +14,7 @@ using Xunit;
 public class ElsavanDesktopTests : IDisposable
 {
     private Process desktop;
+    private int mainWindow;
 
     // Starts the desktop stand-in and gives its main window, MDI area and children, in that order.
     private int[] StartDesktop(string arguments)
@@ -22,7 +23,9 @@ public class ElsavanDesktopTests : IDisposable
         start.UseShellExecute = false;
         start.RedirectStandardOutput = true;
         desktop = Process.Start(start);
-        return desktop.StandardOutput.ReadLine().Split(' ').Select(int.Parse).ToArray();
+        int[] windows = desktop.StandardOutput.ReadLine().Split(' ').Select(int.Parse).ToArray();
+        mainWindow = windows[0];
+        return windows;
     }
 
     private static bool IsChildOf(int parent, IntPtr window)
@@ -36,6 +39,11 @@ public class ElsavanDesktopTests : IDisposable
         {
             desktop.Kill();
             desktop.WaitForExit();
+            // The X server closes the windows of an ended client soon, but not at once.
+            for (int i = 0; i < 50 && new Windows().Collection.Any(w => w.Handle == mainWindow); i++)
+            {
+                System.Threading.Thread.Sleep(100);
+            }
         }
     }
 
