@@ -17,13 +17,7 @@ namespace Viewpoint.Stubs
         /// </summary>
         public void FindConnectionPoint(ref Guid riid, out IConnectionPoint ppCP)
         {
-            ConnectionPoint point;
-            if (!points.TryGetValue(riid, out point))
-            {
-                point = new ConnectionPoint();
-                points.Add(riid, point);
-            }
-            ppCP = (IConnectionPoint)Marshal.GetObjectForIUnknown(point.Pointer);
+            ppCP = (IConnectionPoint)Marshal.GetObjectForIUnknown(Point(riid).Pointer);
         }
 
         public void EnumConnectionPoints(out IEnumConnectionPoints ppEnum)
@@ -64,10 +58,18 @@ namespace Viewpoint.Stubs
             return Point(iid).References;
         }
 
+        /// <summary>
+        /// The one point for this IID, made on first use.
+        /// </summary>
         private ConnectionPoint Point(Guid iid)
         {
             ConnectionPoint point;
-            return points.TryGetValue(iid, out point) ? point : new ConnectionPoint();
+            if (!points.TryGetValue(iid, out point))
+            {
+                point = new ConnectionPoint();
+                points.Add(iid, point);
+            }
+            return point;
         }
     }
 
