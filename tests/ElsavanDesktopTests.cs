@@ -78,6 +78,7 @@ public class ElsavanDesktopTests : IDisposable
         int[] windows = StartDesktop("\"Viewpoint 7\"");
         Assert.Equal(windows[0], new ElsavanDesktop().GetMainHandle());
         Assert.Equal(0, ElsavanDesktopa.GetMainHandle());
+        Assert.Equal(0, ElsavanDesktopa.GetMDIAreaHandle());
     }
 
     [Fact]

@@ -53,9 +53,10 @@ int EnumWindows(EnumWindowsProc proc, int lParam)
     return 1;
 }
 
+/* With no parent, only the top-level windows, as EnumWindows gives them. */
 int EnumChildWindows(int hWndParent, EnumWindowsProc proc, int lParam)
 {
-    enum_children(window_or_root(hWndParent), proc, lParam, 1);
+    enum_children(window_or_root(hWndParent), proc, lParam, hWndParent != 0);
     return 1;
 }
 
