@@ -15,10 +15,11 @@ public class KeyParserTests
     }
 
     [Fact]
-    public void ParseStopsAtACharacterThatStartsNoToken()
+    public void ParseSkipsACharacterThatStartsNoTokenAndReadsALoneOpeningBracket()
     {
         List<string> links;
-        Assert.Equal(new[] { "ab", "<c>" }, new KeyParser().Parse("ab<c>~[d]", out links));
+        Assert.Equal(new[] { "ab", "<c>", "[d]", " e" }, new KeyParser().Parse("ab<c>~[d]. e", out links));
+        Assert.Equal(new[] { "ab", "<" }, new KeyParser().Parse("ab<", out links));
     }
 
     [Fact]
@@ -69,6 +70,12 @@ public class HelperTests
         Assert.Equal("xb", Helper.ExtractVarValue("v", ref vars));
         Assert.Equal("x", Helper.ExtractVarValue("a", ref vars));
         Assert.Equal("unknown", Helper.ExtractVarValue("unknown", ref vars));
+        vars["self"] = "string,self@b";
+        vars["c"] = "string,d@1";
+        vars["d"] = "string,c@2";
+        Assert.Equal("selfb", Helper.ExtractVarValue("self", ref vars));
+        Assert.Equal("c21", Helper.ExtractVarValue("c", ref vars));
+        Assert.Equal("string,self@b", vars["self"]);
     }
 
     [Fact]
@@ -87,6 +94,7 @@ public class HelperTests
         Assert.Equal("number", Helper.ExtractType("x,number,5"));
         Assert.Equal("string", Helper.ExtractType("x,other,5"));
         Assert.Equal("string", Helper.ExtractType(",5"));
+        Assert.Equal("string", Helper.ExtractType("5"));
         Assert.Equal("name", Helper.ExtractVarName("name,value"));
         Assert.Equal("name", Helper.ExtractVarName("name"));
         Assert.Equal("number", Helper.FindType("2.5"));

@@ -23,9 +23,9 @@ namespace Fenvato.SpeedList
                 int endOfType2 = tempStr.IndexOf(",");
                 if (-1 == endOfType2)
                 {
-                    // If the string has no comma at all, endOfType is -1 and Substring(0, -1)
-                    // throws.
-                    ret = testString.Substring(0, endOfType);
+                    // With no comma at all, endOfType is -1 and the type is empty, so it falls
+                    // back to "string" below.
+                    ret = testString.Substring(0, Math.Max(endOfType, 0));
                 }
                 else
                 {
@@ -99,13 +99,14 @@ namespace Fenvato.SpeedList
                     int atIndex = ret.IndexOf("@");
                     if (atIndex > -1)
                     {
+                        // While its parts are resolved the variable reads as null, so a part that
+                        // refers back to it falls back to its own name through the catch.
+                        namedVars[varName] = null;
                         string[] parts = ret.Split(new char[] { '@' });
                         if (parts != null)
                         {
                             for (int partsIndex = 0; partsIndex < parts.Length; partsIndex++)
                             {
-                                // Recursion has no cycle guard, so variables that refer to each
-                                // other through '@' recurse until the stack overflows.
                                 string retVal = ExtractVarValue(parts[partsIndex], ref namedVars);
                                 if (!string.IsNullOrEmpty(retVal))
                                 {
@@ -118,6 +119,7 @@ namespace Fenvato.SpeedList
                             }
                         }
                         ret = sTempRet;
+                        namedVars[varName] = temp;
                     }
                     
                 }

@@ -100,12 +100,12 @@ namespace Fenvato.SpeedList
             {
                 string tokenValue = GetNextToken(testString, ref currentPosition, out tokenType);
 
-                // Tokenizing stops at the first position that yields no token. A character that
-                // belongs to no token class only moves the position forward and returns empty, so
-                // everything after it is dropped. For example "ab~cd" yields just "ab".
+                // A character that belongs to no token class only moves the position forward and
+                // returns empty, so it is skipped; tokenizing stops at the end of the script. For
+                // example "ab~cd" yields "ab" and "cd".
                 if (tokenType == TokenType.Unknown || string.IsNullOrEmpty(tokenValue))
                 {
-                    stopAll = true;
+                    stopAll = currentPosition >= testString.Length;
                 }
                 else
                 {
@@ -184,7 +184,7 @@ namespace Fenvato.SpeedList
                     string tokenValue = GetNextToken(testString.Substring(1,testString.Length - 2), ref currentPosition, out tokenType);
                     if (tokenType == TokenType.Unknown || string.IsNullOrEmpty(tokenValue))
                     {
-                        stopAll = true;
+                        stopAll = currentPosition >= testString.Length - 2;
                     }
                     else
                     {
@@ -213,12 +213,12 @@ namespace Fenvato.SpeedList
             parsedStrings.Add("<");
             while (!stopAll)
             {
-                // Same trimming as for bypass tokens: a command token of length 0 or 1 makes
-                // Substring throw.
-                string tokenValue = GetNextToken(testString.Substring(1, testString.Length - 2), ref currentPosition, out tokenType);
+                // Same trimming as for bypass tokens, except that an unclosed "<" at the end of
+                // the script leaves an empty inner string.
+                string tokenValue = GetNextToken(testString.Substring(1, Math.Max(testString.Length - 2, 0)), ref currentPosition, out tokenType);
                 if (tokenType == TokenType.Unknown || string.IsNullOrEmpty(tokenValue))
                 {
-                    stopAll = true;
+                    stopAll = currentPosition >= testString.Length - 2;
                 }
                 else
                 {
@@ -288,8 +288,8 @@ namespace Fenvato.SpeedList
                 }
                 else
                 {
-                    // Advancing here prevents an endless loop on an unrecognised character. The
-                    // caller still stops because the result is empty.
+                    // Advancing here prevents an endless loop on an unrecognised character, which
+                    // the caller skips because the result is empty.
                     currentPosition++;
                 }
 
@@ -439,9 +439,10 @@ namespace Fenvato.SpeedList
                     else
                     {
                         tokenValue += testString[currentPosition++];
-                        // The look-ahead checks for ']' only after a non-bracket character, so
-                        // "[]" on its own never closes.
-                        if (currentPosition < testString.Length && testString[currentPosition] == ']')
+                        // An empty "[]" closes at once; otherwise the look-ahead closes the
+                        // bypass at the next ']'.
+                        endBypass = tokenValue == "[]";
+                        if (!endBypass && currentPosition < testString.Length && testString[currentPosition] == ']')
                         {
                             tokenValue += testString[currentPosition++];
                             endBypass = true;
