@@ -94,10 +94,12 @@ namespace Fenvato.SpeedList
                         myStartInfo.Arguments = "/S";
                         try
                         {
-                            Process centralInstaller = Process.Start(myStartInfo);
-                            // Waiting keeps this install from continuing until the bundled
-                            // installer has finished with the files.
-                            centralInstaller.WaitForExit();
+                            using (Process centralInstaller = Process.Start(myStartInfo))
+                            {
+                                // Waiting keeps this install from continuing until the bundled
+                                // installer has finished with the files.
+                                centralInstaller.WaitForExit();
+                            }
                         }
                         catch
                         {
@@ -157,6 +159,9 @@ namespace Fenvato.SpeedList
                                         if (mod.FileName.ToUpper().Contains(moduleToLookFor.ToUpper()))
                                         {
                                             pr.Kill();
+                                            // Kill only starts the termination, so wait until the
+                                            // files are released.
+                                            pr.WaitForExit();
                                             stopped = true;
                                             procFound = true;
                                             break;
