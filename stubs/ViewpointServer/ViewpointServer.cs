@@ -1,5 +1,5 @@
 // Stand-in for the Viewpoint COM server, which this machine can't run. It is the connection point
-// container that the event providers of 001_Viewpoint take, with one unmanaged connection point
+// container that the event providers of Viewpoint take, with one unmanaged connection point
 // per IID, and it fires an event by name on every advised sink, as IDispatch::Invoke would.
 namespace Viewpoint.Stubs
 {

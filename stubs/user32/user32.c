@@ -1,5 +1,5 @@
 /* Stand-in for Windows' user32, over X11 on the display named in DISPLAY: the window calls that
- * 002_ElsavanVALRADEXWindowsHandler makes, with X window ids as handles. */
+ * Elsavan.VALRADEX.WindowsHandler makes, with X window ids as handles. */
 #include <X11/Xlib.h>
 #include <X11/Xatom.h>
 #include <X11/Xutil.h>
