@@ -66,7 +66,7 @@ namespace Fenvato.SpeedList
             {
                 ret = "number";
             }
-            return ret; ;
+            return ret;
         }
 
         /// <summary>
@@ -81,15 +81,14 @@ namespace Fenvato.SpeedList
             try
             {
                 string temp = (string)namedVars[varName];
-                string type = string.Empty;
                 int valueSeparatorIndex = temp.IndexOf(",");
                 if (-1 == valueSeparatorIndex)
                 {
                     ret = temp;
-                    string type1 = FindType(temp);
+                    string type = FindType(temp);
                     // A record stored without a comma is rewritten as its detected type followed
                     // by its value, which is returned as well.
-                    namedVars[varName] = type1 + "," + temp;
+                    namedVars[varName] = type + "," + temp;
                 }
                 else
                 {
@@ -181,20 +180,17 @@ namespace Fenvato.SpeedList
                 if (namedVars.ContainsKey(varName))
                 {
                     string temp = (string)namedVars[varName];
-                    string type = string.Empty;
                     int valueSeparatorIndex = temp.IndexOf(",");
                     if (-1 == valueSeparatorIndex)
                     {
-                        type = newValue;
-                        string type1 = FindType(temp);
-                        namedVars[varName] = type1 + "," + type;
+                        string type = FindType(temp);
+                        namedVars[varName] = type + "," + newValue;
                     }
                     else
                     {
                         // The existing type is kept and only the value is replaced, so a number
                         // variable updated with text stays typed "number".
-                        type = temp.Substring(0, valueSeparatorIndex) + "," + newValue;
-                        namedVars[varName] = type;
+                        namedVars[varName] = temp.Substring(0, valueSeparatorIndex) + "," + newValue;
                     }
 
 

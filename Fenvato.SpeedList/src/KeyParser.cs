@@ -41,10 +41,9 @@ namespace Fenvato.SpeedList
                 }
                 catch (Exception ex)
                 {
-                    string s = ex.Message;
                     // Only the message is passed on, so the original exception type and stack
                     // trace are lost to the caller.
-                    throw new Exception(s);
+                    throw new Exception(ex.Message);
                 }
 
                 parserTokens.Clear();
